@@ -1,0 +1,11 @@
+namespace Gtk {
+	public class CurrentParagraphIndentationChangedArgs : GLib.SignalArgs {
+		public uint NewIndentation{
+			get {
+				// The new indentation arrives as the signal's first argument and must be boxed as
+				// uint, or the cast throws.
+				return (uint) Args [0];
+			}
+		}
+	}
+}

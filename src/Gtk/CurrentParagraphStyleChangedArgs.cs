@@ -1,0 +1,11 @@
+namespace Gtk {
+	public class CurrentParagraphStyleChangedArgs : GLib.SignalArgs {
+		public HTMLParagraphStyle NewStyle{
+			get {
+				// The new paragraph style is the signal's first argument; any other boxed type
+				// makes this cast throw.
+				return (HTMLParagraphStyle) Args [0];
+			}
+		}
+	}
+}
