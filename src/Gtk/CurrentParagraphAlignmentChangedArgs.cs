@@ -1,4 +1,6 @@
 namespace Gtk {
+	public delegate void CurrentParagraphAlignmentChangedHandler (object o, CurrentParagraphAlignmentChangedArgs args);
+
 	public class CurrentParagraphAlignmentChangedArgs : GLib.SignalArgs {
 		public HTMLParagraphAlignment NewAlignment{
 			get {

@@ -1,4 +1,6 @@
 namespace Gtk {
+	public delegate void CurrentParagraphIndentationChangedHandler (object o, CurrentParagraphIndentationChangedArgs args);
+
 	public class CurrentParagraphIndentationChangedArgs : GLib.SignalArgs {
 		public uint NewIndentation{
 			get {

@@ -1,4 +1,6 @@
 namespace Gtk {
+	public delegate void CurrentParagraphStyleChangedHandler (object o, CurrentParagraphStyleChangedArgs args);
+
 	public class CurrentParagraphStyleChangedArgs : GLib.SignalArgs {
 		public HTMLParagraphStyle NewStyle{
 			get {

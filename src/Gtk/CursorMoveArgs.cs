@@ -1,4 +1,6 @@
 namespace Gtk {
+	public delegate void CursorMoveHandler (object o, CursorMoveArgs args);
+
 	public class CursorMoveArgs : GLib.SignalArgs {
 		public DirectionType DirType{
 			get {

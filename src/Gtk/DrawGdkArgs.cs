@@ -2,6 +2,8 @@ namespace Gtk {
 
 	using System;
 
+	public delegate void DrawGdkHandler (object o, DrawGdkArgs args);
+
 	/// <summary>
 	/// The pixmap, GC and two ints are Args 0 to 3, in signal order, so the names Arg2 to Arg5 run
 	/// one ahead of the indexes.

@@ -1,4 +1,6 @@
 namespace Gtk {
+	public delegate void DrawPrintHandler (object o, DrawPrintArgs args);
+
 	public class DrawPrintArgs : GLib.SignalArgs {
 		public PrintContext Arg2{
 			get {

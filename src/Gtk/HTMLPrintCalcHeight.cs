@@ -1,0 +1,6 @@
+namespace Gtk {
+
+	using System;
+
+	public delegate int HTMLPrintCalcHeight (Gtk.HTML html, Gtk.PrintOperation operation, Gtk.PrintContext context);
+}

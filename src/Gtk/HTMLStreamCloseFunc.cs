@@ -1,0 +1,6 @@
+namespace Gtk {
+
+	using System;
+
+	public delegate void HTMLStreamCloseFunc (Gtk.HTMLStream stream, Gtk.HTMLStreamStatus status);
+}

@@ -1,0 +1,6 @@
+namespace Gtk {
+
+	using System;
+
+	public delegate string HTMLStreamTypesFunc (Gtk.HTMLStream stream);
+}

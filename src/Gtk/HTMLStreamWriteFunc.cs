@@ -1,0 +1,6 @@
+namespace Gtk {
+
+	using System;
+
+	public delegate void HTMLStreamWriteFunc (Gtk.HTMLStream stream, string buffer, ulong size);
+}
