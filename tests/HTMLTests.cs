@@ -81,7 +81,7 @@ namespace Gtk.Tests {
 		public void PrintOperationRunDrawsHeaderAndFooterOnEveryPage ()
 		{
 			HTML html = new HTML ();
-			html.LoadFromString (String.Join ("\n", new string [200]).Replace ("\n", "a line\n"));
+			html.LoadFromString (new System.Text.StringBuilder ().Insert (0, "a line\n", 200).ToString ());
 			PrintOperation operation = new PrintOperation ();
 			operation.ExportFilename = Path.GetTempFileName ();
 			int w = 0, h = 0;
