@@ -25,7 +25,7 @@ namespace GtkSharp {
 		{
 			// Null managed objects pass as IntPtr.Zero, and user_data is always IntPtr.Zero
 			// because the native function pointer is called directly.
-			int __result = native_cb (html == null ? IntPtr.Zero : ((html == null) ? IntPtr.Zero : ((GLib.Object) html).Handle), operation == null ? IntPtr.Zero : ((operation == null) ? IntPtr.Zero : ((GLib.Object) operation).Handle), context == null ? IntPtr.Zero : ((context == null) ? IntPtr.Zero : ((GLib.Object) context).Handle), IntPtr.Zero);
+			int __result = native_cb (html == null ? IntPtr.Zero : html.Handle, operation == null ? IntPtr.Zero : operation.Handle, context == null ? IntPtr.Zero : context.Handle, IntPtr.Zero);
 			return __result;
 		}
 	}

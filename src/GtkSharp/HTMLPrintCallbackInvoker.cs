@@ -24,7 +24,7 @@ namespace GtkSharp {
 		void InvokeNative (Gtk.HTML html, Gtk.PrintContext print_context, double x, double y, double width, double height)
 		{
 			// The four doubles pass unchanged; user_data is always IntPtr.Zero.
-			native_cb (html == null ? IntPtr.Zero : ((html == null) ? IntPtr.Zero : ((GLib.Object) html).Handle), print_context == null ? IntPtr.Zero : ((print_context == null) ? IntPtr.Zero : ((GLib.Object) print_context).Handle), x, y, width, height, IntPtr.Zero);
+			native_cb (html == null ? IntPtr.Zero : html.Handle, print_context == null ? IntPtr.Zero : print_context.Handle, x, y, width, height, IntPtr.Zero);
 		}
 	}
 

@@ -26,7 +26,7 @@ namespace GtkSharp {
 			// The rectangle is copied to unmanaged memory so native code can read and write it
 			// through a pointer.
 			IntPtr native_rec = GLib.Marshaller.StructureToPtrAlloc (rec);
-			native_cb (html == null ? IntPtr.Zero : ((html == null) ? IntPtr.Zero : ((GLib.Object) html).Handle), operation == null ? IntPtr.Zero : ((operation == null) ? IntPtr.Zero : ((GLib.Object) operation).Handle), context == null ? IntPtr.Zero : ((context == null) ? IntPtr.Zero : ((GLib.Object) context).Handle), page_nr, native_rec, IntPtr.Zero);
+			native_cb (html == null ? IntPtr.Zero : html.Handle, operation == null ? IntPtr.Zero : operation.Handle, context == null ? IntPtr.Zero : context.Handle, page_nr, native_rec, IntPtr.Zero);
 			// The value read back only reaches the local rec, because the parameter is passed by
 			// value, so the caller never sees native changes.
 			rec = Pango.Rectangle.New (native_rec);

@@ -24,7 +24,7 @@ namespace GtkSharp {
 		void InvokeNative (Gtk.HTMLStream stream, Gtk.HTMLStreamStatus status)
 		{
 			// Status passes as its underlying int; a null stream becomes IntPtr.Zero.
-			native_cb (stream == null ? IntPtr.Zero : ((stream == null) ? IntPtr.Zero : stream.Handle), (int) status, IntPtr.Zero);
+			native_cb (stream == null ? IntPtr.Zero : stream.Handle, (int) status, IntPtr.Zero);
 		}
 	}
 

@@ -26,7 +26,7 @@ namespace GtkSharp {
 			IntPtr native_buffer = GLib.Marshaller.StringToPtrGStrdup (buffer);
 			// size is the caller's value and is passed as given, not recomputed from the UTF-8
 			// copy, so it must count bytes.
-			native_cb (stream == null ? IntPtr.Zero : ((stream == null) ? IntPtr.Zero : stream.Handle), native_buffer, new UIntPtr (size), IntPtr.Zero);
+			native_cb (stream == null ? IntPtr.Zero : stream.Handle, native_buffer, new UIntPtr (size), IntPtr.Zero);
 			GLib.Marshaller.Free (native_buffer);
 		}
 	}
