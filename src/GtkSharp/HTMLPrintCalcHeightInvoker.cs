@@ -25,8 +25,7 @@ namespace GtkSharp {
 		{
 			// Null managed objects pass as IntPtr.Zero, and user_data is always IntPtr.Zero
 			// because the native function pointer is called directly.
-			int __result = native_cb (html == null ? IntPtr.Zero : html.Handle, operation == null ? IntPtr.Zero : operation.Handle, context == null ? IntPtr.Zero : context.Handle, IntPtr.Zero);
-			return __result;
+			return native_cb (html == null ? IntPtr.Zero : html.Handle, operation == null ? IntPtr.Zero : operation.Handle, context == null ? IntPtr.Zero : context.Handle, IntPtr.Zero);
 		}
 	}
 

@@ -47,11 +47,7 @@ namespace GtkSharp {
 			try {
 				Gtk.HTML html_managed = GLib.Object.GetObject (html) as Gtk.HTML;
 				Gtk.PrintContext print_context_managed = GLib.Object.GetObject (print_context) as Gtk.PrintContext;
-				double x_managed = x;
-				double y_managed = y;
-				double width_managed = width;
-				double height_managed = height;
-				managed (html_managed, print_context_managed, x_managed, y_managed, width_managed, height_managed);
+				managed (html_managed, print_context_managed, x, y, width, height);
 				if (release_on_call)
 					gch.Free ();
 			} catch (Exception e) {

@@ -56,11 +56,10 @@ namespace GtkSharp {
 				Gtk.HTML html_managed = GLib.Object.GetObject (html) as Gtk.HTML;
 				Gtk.PrintOperation operation_managed = GLib.Object.GetObject (operation) as Gtk.PrintOperation;
 				Gtk.PrintContext context_managed = GLib.Object.GetObject (context) as Gtk.PrintContext;
-				int page_nr_managed = page_nr;
 				// The rectangle is copied into a managed struct, so changes made by the handler
 				// are not written back to rec.
 				Pango.Rectangle rec_managed = Pango.Rectangle.New (rec);
-				managed (html_managed, operation_managed, context_managed, page_nr_managed, rec_managed);
+				managed (html_managed, operation_managed, context_managed, page_nr, rec_managed);
 				if (release_on_call)
 					gch.Free ();
 			} catch (Exception e) {

@@ -50,11 +50,10 @@ namespace GtkSharp {
 		public bool NativeCallback (IntPtr engine, IntPtr data, UIntPtr len, IntPtr user_data)
 		{
 			try {
-				IntPtr engine_managed = engine;
 				// len is ignored and the text is read up to the first NUL, so data holding
 				// embedded NULs is truncated.
 				string data_managed = GLib.Marshaller.Utf8PtrToString (data);
-				bool __ret =  managed (engine_managed, data_managed);
+				bool __ret =  managed (engine, data_managed);
 				if (release_on_call)
 					gch.Free ();
 				return __ret;

@@ -25,8 +25,7 @@ namespace GtkSharp {
 		{
 			// The returned native string is converted and then g_free'd, so the native function
 			// must hand over a newly allocated string.
-			string __result = GLib.Marshaller.PtrToStringGFree(native_cb (stream == null ? IntPtr.Zero : stream.Handle, IntPtr.Zero));
-			return __result;
+			return GLib.Marshaller.PtrToStringGFree(native_cb (stream == null ? IntPtr.Zero : stream.Handle, IntPtr.Zero));
 		}
 	}
 
